@@ -14,6 +14,7 @@ namespace UnityEngine {
 
 		public static void Load(string level) {
 			objects.Clear();
+			GUI.texts.Clear();
 			Application.loadedLevelName = level;
 			builder(level);
 		}
@@ -21,29 +22,32 @@ namespace UnityEngine {
 		public static void Frame(params string[] keys) {
 			Input.previous = Input.held;
 			Input.held = new HashSet<string>(keys);
-			foreach (MonoBehaviour behaviour in Components<MonoBehaviour>())
-				if (!behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy) {
-					behaviour.started = true;
-					Send(behaviour, "Start");
-				}
-			Send("FixedUpdate");
-			foreach (Rigidbody body in Components<Rigidbody>())
-				body.transform.position += body.velocity * Time.deltaTime;
-			Send("Update");
-			foreach (UI.Button button in Components<UI.Button>())
-				if (button.gameObject.name == click) {
-					click = null;
-					button.onClick();
-				}
-			GUI.texts.Clear();
-			Send("OnGUI");
-			click = null;
-			objects.RemoveAll(doomed.Contains);
-			doomed.Clear();
-			string level = levelToLoad;
-			levelToLoad = null;
-			if (level != null)
-				Load(level);
+			try {
+				foreach (MonoBehaviour behaviour in Components<MonoBehaviour>())
+					if (!behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy) {
+						behaviour.started = true;
+						Send(behaviour, "Start");
+					}
+				Send("FixedUpdate");
+				foreach (Rigidbody body in Components<Rigidbody>())
+					body.transform.position += body.velocity * Time.deltaTime;
+				Send("Update");
+				foreach (UI.Button button in Components<UI.Button>())
+					if (button.gameObject.name == click) {
+						click = null;
+						button.onClick();
+					}
+				GUI.texts.Clear();
+				Send("OnGUI");
+			} finally {
+				click = null;
+				objects.RemoveAll(doomed.Contains);
+				doomed.Clear();
+				string level = levelToLoad;
+				levelToLoad = null;
+				if (level != null)
+					Load(level);
+			}
 		}
 
 		public static void Touch(GameObject a, GameObject b) {
