@@ -1,5 +1,4 @@
-// The start: plays the engine's part around the plain stand-in, loading the Menu and then taking
-// one command a line from standard input.
+// The start: loads the Menu on the plain engine stand-in, then runs one typed command a line.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,4 @@
-// The engine's other part: builds each scene of the game in code, with the objects, scripts and
-// Inspector values that the scripts expect.
+// The engine's other part: builds each scene of the game in code, with its Inspector values.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
