@@ -46,9 +46,11 @@ static void Run(string command, string[] words) {
 	case "touch":
 	case "leave":
 		GameObject a = Named(words[0]), b = Named(words[1]);
-		if (a != null && b != null && command == "touch")
+		if (a == null || b == null)
+			break;
+		if (command == "touch")
 			Engine.Touch(a, b);
-		else if (a != null && b != null)
+		else
 			Engine.Leave(a, b);
 		break;
 	case "show":
