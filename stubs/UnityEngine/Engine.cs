@@ -24,7 +24,7 @@ namespace UnityEngine {
 			Input.held = new HashSet<string>(keys);
 			try {
 				foreach (MonoBehaviour behaviour in Components<MonoBehaviour>())
-					if (!behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy) {
+					if (!behaviour.started && Live(behaviour)) {
 						behaviour.started = true;
 						Send(behaviour, "Start");
 					}
@@ -66,6 +66,8 @@ namespace UnityEngine {
 
 		static List<T> Components<T>() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
+		static bool Live(MonoBehaviour behaviour) => behaviour.enabled && behaviour.gameObject.activeInHierarchy;
+
 		static void Send(string method) {
 			foreach (MonoBehaviour behaviour in Components<MonoBehaviour>())
 				Send(behaviour, method);
@@ -78,7 +80,7 @@ namespace UnityEngine {
 
 		static void Send(MonoBehaviour behaviour, string method, params object[] arguments) {
 			MethodInfo found = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (found != null && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+			if (found != null && Live(behaviour))
 				found.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, found.GetParameters().Length == 0 ? null : arguments, null);
 		}
 	}
