@@ -84,6 +84,9 @@ public class SaveLoad : MonoBehaviour {
 	}
 
 	public void LoadFile(){
+		if(!File.Exists(path)){
+			return;
+		}
 		data=File.ReadAllText(path);
 		count=0;
 		// Fields 3 to 5 are read as X, Y, Z. float.Parse throws FormatException if a field is not
@@ -148,31 +151,30 @@ public class SaveLoad : MonoBehaviour {
 	}
 
 	public void LoadScore(){
-		data=File.ReadAllText(scorePath);
+		data=File.Exists(scorePath) ? File.ReadAllText(scorePath) : string.Empty;
 		count=0;
-		// Only the first three pairs are kept. Since pairs are appended, these are the earliest
-		// entries, not the highest.
+		players = new string[]{"Player 1", "Player 2", "Player 3"};
+		scores= new int[3];
+		// Each pair takes its place among the three highest so far, and lower ones move down a row.
 		foreach(char c in data){
 			if(c==','){
 				count++;
-				switch (count){
+				switch (count%2){
 				case 1:
-					players[0]=tmp;
+					currentPartyName=tmp;
 					break;
-				case 2:
-					scores[0] = int.Parse(tmp);
-					break;
-				case 3:
-					players[1]=tmp;
-					break;
-				case 4:
-					scores[1] = int.Parse(tmp);
-					break;
-				case 5:
-					players[2]=tmp;
-					break;
-				case 6:
-					scores[2] = int.Parse(tmp);
+				case 0:
+					currentScore=int.Parse(tmp);
+					for(int i=0; i<3; i++){
+						if(currentScore>scores[i]){
+							int lowerScore=scores[i];
+							string lowerName=players[i];
+							scores[i]=currentScore;
+							players[i]=currentPartyName;
+							currentScore=lowerScore;
+							currentPartyName=lowerName;
+						}
+					}
 					break;
 				}
 				tmp=string.Empty;

@@ -50,20 +50,26 @@ public class GameTests : IDisposable {
 
 	[Fact]
 	public void ContinueOpensTheSavedLevel() {
-		File.WriteAllText(SavePath, "Ann,Level_2,150,");
 		Load("Menu");
+		Click("Continue");
+		Assert.Equal("Menu", Application.loadedLevelName);
+		File.WriteAllText(SavePath, "Ann,Level_2,150,");
 		Click("Continue");
 		Assert.Equal("Level_2", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void HallOfFameShowsTheFirstThreePairsAndHides() {
-		File.WriteAllText(ScorePath, "Ann,10,Bob,20,Cid,30,Dan,40,");
+	public void HallOfFameShowsTheThreeHighestScoresAndHides() {
 		Load("Menu");
 		Click("Hall of Fame");
-		Assert.Equal(new[] { "Hall of fame !", "Ann", "10", "Bob", "20", "Cid", "30" }, GUI.texts.GetRange(1, 7));
+		Assert.Equal(new[] { "Hall of fame !", "Player 1", "0", "Player 2", "0", "Player 3", "0" }, GUI.texts.GetRange(1, 7));
 		Click("Hall of Fame");
 		Assert.DoesNotContain("Hall of fame !", GUI.texts);
+		File.WriteAllText(ScorePath, "Ann,20,Bob,10,Cid,40,Dan,30,");
+		Click("Hall of Fame");
+		Click("Hall of Fame");
+		Click("Hall of Fame");
+		Assert.Equal(new[] { "Hall of fame !", "Cid", "40", "Dan", "30", "Ann", "20" }, GUI.texts.GetRange(1, 7));
 	}
 
 	[Fact]
