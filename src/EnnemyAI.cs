@@ -13,8 +13,8 @@ public class EnnemyAI : MonoBehaviour {
 
 	Vector3 lookDir;
 
-	float isNearX;
-	float isNearZ;
+	float offsetX;
+	float offsetZ;
 	int waypointCycle;
 
 	public Transform waypoint1;
@@ -32,12 +32,12 @@ public class EnnemyAI : MonoBehaviour {
 
 	void Update () {
 
-		isNearX=target.transform.position.x-transform.position.x;
-		isNearZ=target.transform.position.z-transform.position.z;
+		offsetX=target.transform.position.x-transform.position.x;
+		offsetZ=target.transform.position.z-transform.position.z;
 
 		// This is a square test, not a radius test. A target 4.9 units off on both axes (about 6.9
 		// in a straight line) still counts as near.
-		if(Mathf.Abs(isNearX)<5 && Mathf.Abs(isNearZ)<5){
+		if(Mathf.Abs(offsetX)<5 && Mathf.Abs(offsetZ)<5){
 
 			// Y is zeroed so the enemy turns only about the vertical axis and never tilts toward a
 			// target above or below it.
