@@ -5,7 +5,7 @@ public class ThrowObject : MonoBehaviour {
 	public GameObject projectile;
 	Animator an;
 	AudioSource source;
-	float fireable=0;
+	float timeSinceThrow=0;
 	float throwSpeed = 500;
 
 	void Start () {
@@ -15,12 +15,12 @@ public class ThrowObject : MonoBehaviour {
 
 	void Update () {
 
-		// fireable counts seconds since the last throw. A throw needs more than 1 second.
-		fireable+=Time.deltaTime;
+		// A throw needs more than 1 second since the last one.
+		timeSinceThrow+=Time.deltaTime;
 
 		// Throwing is blocked while the escape GUI is shown.
-		if(Input.GetButtonDown("Fire1") && fireable>1 && !GameObject.Find("Mario").GetComponent<TriggerControl>().getEscapeGUI()){
-			fireable=0;
+		if(Input.GetButtonDown("Fire1") && timeSinceThrow>1 && !GameObject.Find("Mario").GetComponent<TriggerControl>().getEscapeGUI()){
+			timeSinceThrow=0;
 			an.SetBool("Fireball", true);
 			source.Play();
 			GameObject tmpProjectile = Instantiate(projectile, transform.position, transform.rotation) as GameObject;
