@@ -165,7 +165,7 @@ public class SaveLoad : MonoBehaviour {
 					break;
 				case 0:
 					currentScore=int.Parse(tmp);
-					for(int i=0; i<3; i++){
+					for(int i=0; i<scores.Length; i++){
 						if(currentScore>scores[i]){
 							int lowerScore=scores[i];
 							string lowerName=players[i];
