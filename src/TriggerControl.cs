@@ -215,8 +215,8 @@ public class TriggerControl : MonoBehaviour {
 			GUI.Label (new Rect (Screen.width / 2 + 125, Screen.height / 2 - 20, 350, 30), "" +(coin + (life * 10) + (ennemyKilled * 20) + timerScore + ""));
 			
 			if (GUI.Button (new Rect ((Screen.width / 2 - 200), Screen.height / 2 + 90, 110, 30), "Continue")) {
-				// Level 4 is the last one, so its score total is saved and the game returns to the
-				// menu.
+				// The last level's end point holds 4, so the score total is saved and the game
+				// returns to the menu.
 				if(endpoint.GetComponent<SaveLoad>().getLevelNumber() == 4){
 					endpoint.GetComponent<SaveLoad>().SaveScore();
 					Application.LoadLevel("Menu");
